@@ -24,7 +24,7 @@ namespace ChatBotV1.Services
             public string Password { get; set; } = string.Empty;
         }
 
-        public static readonly string apiUrl = @"https://test.dorlavex.com/";
+        public static string apiUrl = @"https://test.dorlavex.com/";
         public static readonly string baseUrl = @"http://chatbotadmin.dorlavex.com/";
 
         public class ReferenceItem
@@ -58,6 +58,7 @@ namespace ChatBotV1.Services
         public static void Initialize(IServiceProvider serviceProvider)
         {
             _serviceProvider = serviceProvider;
+            apiUrl = serviceProvider.GetRequiredService<IConfiguration>()["MessageSenderService:apiUrl"] ?? apiUrl;
         }
 
         public static async Task<bool> SendAsyncResponseToUser(ChatRequest request)
@@ -282,7 +283,7 @@ Wants to connect " + baseUrl + @"Teacher/AuthorizationRequest/" + request.Number
 
 
                 // Something else went wrong
-                new Exception("Whatsapp not working");
+                throw new Exception("Whatsapp not working");
             }
             catch (Exception ex)
             {

@@ -128,7 +128,7 @@ namespace ChatBotV1.Utilities
                                                                {
                                                                    foreach (var phrase in (await _chatbotPhrasesRepository.GetAllAsync()).Where(e=>e.DeconstructedFrase.Contains(sp)))
                                                                    {
-                                                                       response = response + " " + phrase;
+                                                                       response = response + " " + phrase.FraseText;
                                                                    }
                                                                }
                                                            });

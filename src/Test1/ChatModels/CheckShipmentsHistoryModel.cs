@@ -1,4 +1,4 @@
-using ChatBotV1.Services.MessageSenderService;
+using static ChatBotV1.Services.MessageSenderService;
 
 namespace Test1.ChatModels;
 

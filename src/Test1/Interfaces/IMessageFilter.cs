@@ -1,0 +1,5 @@
+namespace Test1.Interfaces;
+
+public interface IMessageFilter
+{
+}
