@@ -110,13 +110,13 @@ public class ChatTests : IClassFixture<ChatBotFactory>
         _factory.Add(new PhoneModel { Identification = "5213", AllowInteraction = true, IsCustomer = true },
             new KeywordsParentMagicSecret { Keyword = "MX1001", WhereToGet = DataSource.SystemOnly, Intent = IntentionType.RequestInformation },
             new ChatbotPhrase { FraseText = "Tu envio cambio", DeconstructedFrase = "MX1001 estado" });
-        const string shipment = "[{\"reference\":\"MX1001\",\"statusDescription\":\"STATUS\"}]";
+        const string shipment = "[{\"reference\":\"MX1001\",\"statusDescription\":\"STATUS\"},{\"reference\":\"MX1001\",\"statusDescription\":\"Documentado\"}]";
         File.WriteAllText(_factory.Shipments, shipment.Replace("STATUS", "En camino"));
 
         await Chat("MX1001", "5213");
 
         var history = _factory.Db(db => db.CheckShipmentsHistory.Single());
-        Assert.Equal("En camino", history.References.Single().statusDescription);
+        Assert.Equal("En camino", history.References.First().statusDescription);
         Assert.True(_factory.Db(db => db.VariableActions.Any(e => e.HashTag == "#MX1001")));
         Assert.True(_factory.Db(db => db.Behaviors.Any(e => e.Type == BehaviorType.Context && e.KeyWord.Variable == "MX1001")));
 

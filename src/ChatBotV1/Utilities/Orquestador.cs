@@ -24,6 +24,8 @@ namespace ChatBotV1.Utilities
         private readonly CheckShipmentsHistoryModelRepository _checkShipmentsHistoryModelRepository;
         private readonly ChatbotPhrasesRepository _chatbotPhrasesRepository;
         private readonly AppDbContext _context;
+        // The loops below share one DbContext, which takes one operation at a time.
+        private static readonly ParallelOptions OneAtATime = new() { MaxDegreeOfParallelism = 1 };
         
       public Orquestador(AppDbContext context, IMessageFilter messageFilter, ITeacherService teacherService, KeywordsRepository keywordsRepository, PhoneModelsRepository phoneModelsRepository, BehaviorsRepository behaviorsRepository, VariableActionsRepository variablesRepository, CheckShipmentsHistoryModelRepository checkShipmentsHistoryModelRepository, ChatbotPhrasesRepository chatbotPhrasesRepository)
         {
@@ -73,9 +75,9 @@ namespace ChatBotV1.Utilities
                                {
                                    if (references.Length <= 3)
                                    {
-                                       Parallel.ForEach(references, shipment =>
+                                       Parallel.ForEach(references, OneAtATime, shipment =>
                                        { 
-                                           Parallel.ForEach(shipment.items, async item =>
+                                           Parallel.ForEach(shipment.items, OneAtATime, async item =>
                                            {
                                                var newKeyword = new VariableAction()
                                                {
@@ -120,9 +122,9 @@ namespace ChatBotV1.Utilities
                                                    case IntentionType.RequestInformation:
                                                        var oldStatus = item.statusDescription;
 
-                                                       Parallel.ForEach(await _checkShipmentsHistoryModelRepository.GetAllAsync(), async historyItem =>
+                                                       Parallel.ForEach(await _checkShipmentsHistoryModelRepository.GetAllAsync(), OneAtATime, async historyItem =>
                                                        {
-                                                           Parallel.ForEach(historyItem.References, async reference =>
+                                                           Parallel.ForEach(historyItem.References, OneAtATime, async reference =>
                                                            {
                                                                if (reference.statusDescription != oldStatus)
                                                                {
