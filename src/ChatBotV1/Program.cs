@@ -49,7 +49,6 @@ if (!app.Environment.IsDevelopment())
     app.UseExceptionHandler("/Home/Error");
 }
 
-app.UseStaticFiles();
 app.UseRouting();
 
 app.MapControllers();
