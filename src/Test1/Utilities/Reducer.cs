@@ -64,7 +64,7 @@ public class Reducer
             ReducedFrase = result.Message,
             IgnoredWords = string.Join(' ', result.ignoredValues),
             PickedWords = string.Join(' ', result.extractedVariables),
-            DeconstructedFrase = string.Join(' ', kept),
+            DeconstructedFrase = result.Message,
             MessageID = request.MessageID,
             AddedBy = request.Username,
             TimeStamp = DateTime.Now
