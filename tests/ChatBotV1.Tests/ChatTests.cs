@@ -117,15 +117,11 @@ public class ChatTests : IClassFixture<ChatBotFactory>
 
         var history = _factory.Db(db => db.CheckShipmentsHistory.Single());
         Assert.Equal("En camino", history.References.First().statusDescription);
-        Assert.True(_factory.Db(db => db.VariableActions.Any(e => e.HashTag == "#MX1001")));
-        Assert.True(_factory.Db(db => db.Behaviors.Any(e => e.Type == BehaviorType.Context && e.KeyWord.Variable == "MX1001")));
+        Assert.Equal(1, _factory.Db(db => db.VariableActions.Count(e => e.HashTag == "#MX1001")));
+        Assert.Equal(1, _factory.Db(db => db.Behaviors.Count(e => e.Type == BehaviorType.Context && e.KeyWord.Variable == "MX1001")));
 
         File.WriteAllText(_factory.Shipments, shipment.Replace("STATUS", "Entregado"));
         Assert.Contains("Tu envio cambio", await Chat("MX1001", "5213"));
-        for (var i = 0; i < 50 && !_factory.Sent().Any(e => e.Contains("Tu envio cambio")); i++)
-        {
-            await Task.Delay(100);
-        }
         Assert.Contains(_factory.Sent(), e => e.Contains("\"Number\":\"5213\"") && e.Contains("Tu envio cambio"));
     }
 

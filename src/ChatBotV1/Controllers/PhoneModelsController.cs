@@ -28,6 +28,10 @@ public class PhoneModelsController : ControllerBase
     public IActionResult UpdatePhoneModel(int id, PhoneModel phoneModel)
     {
         var model = _phoneModelsRepository.GetById(id);
+        if (model == null)
+        {
+            return NotFound();
+        }
 
         // Update
         model.IsCustomer = phoneModel.IsCustomer;
@@ -87,6 +91,10 @@ public class PhoneModelsController : ControllerBase
     public IActionResult DeletePhoneModel(int id)
     {
         var phoneModel = _phoneModelsRepository.GetById(id);
+        if (phoneModel == null)
+        {
+            return NotFound();
+        }
 
         _phoneModelsRepository.Delete(phoneModel);
         return Ok();

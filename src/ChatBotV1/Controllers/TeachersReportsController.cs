@@ -22,6 +22,10 @@ public class TeachersReportsController : ControllerBase
     public IActionResult UpdateTeachersReport(int id, TeachersReport report)
     {
         var model = _teacherReportsRepository.GetById(id);
+        if (model == null)
+        {
+            return NotFound();
+        }
 
         // Update
         model.Username = report.Username ?? model.Username;
@@ -56,6 +60,10 @@ public class TeachersReportsController : ControllerBase
     public IActionResult DeleteTeachersReport(int id)
     {
         var user4Login = _teacherReportsRepository.GetById(id);
+        if (user4Login == null)
+        {
+            return NotFound();
+        }
 
         _teacherReportsRepository.Delete(user4Login);
         return Ok();

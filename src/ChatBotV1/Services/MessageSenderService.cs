@@ -72,9 +72,9 @@ namespace ChatBotV1.Services
 
             whatsappNumber.Number = request.PhoneNumber ?? request.GroupID.ToString();
 
-            await SendMessageToWhatsapp(whatsappNumber, token);
+            var response = await SendMessageToWhatsapp(whatsappNumber, token);
 
-            return true;
+            return response.IsSuccessStatusCode;
         }
 
         public static async Task<string> GenerateApiToken()

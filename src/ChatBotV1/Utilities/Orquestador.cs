@@ -75,9 +75,9 @@ namespace ChatBotV1.Utilities
                                {
                                    if (references.Length <= 3)
                                    {
-                                       Parallel.ForEach(references, OneAtATime, shipment =>
+                                       await Parallel.ForEachAsync(references, OneAtATime, async (shipment, _) =>
                                        { 
-                                           Parallel.ForEach(shipment.items, OneAtATime, async item =>
+                                           await Parallel.ForEachAsync(shipment.items, OneAtATime, async (item, _) =>
                                            {
                                                var newKeyword = new VariableAction()
                                                {
@@ -91,7 +91,7 @@ namespace ChatBotV1.Utilities
                                                    WordType = WordType.Variable
                                                };
                                
-                                               var existingKeyword = _variablesRepository.GetAll().FirstOrDefault(e=>e == newKeyword);
+                                               var existingKeyword = _variablesRepository.GetAll().FirstOrDefault(e=>e.HashTag == newKeyword.HashTag);
                                                if (existingKeyword == null)
                                                {
                                                    _variablesRepository.Add(newKeyword);
@@ -112,7 +112,7 @@ namespace ChatBotV1.Utilities
                                                    TimeStamp = DateTime.Now
                                                };
                                
-                                               if (_behaviorsRepository.GetAll().FirstOrDefault(e => e == newBehavior) == null)
+                                               if (_behaviorsRepository.GetAll().FirstOrDefault(e => e.Type == newBehavior.Type && e.KeyWord == newBehavior.KeyWord && e.PhoneID == newBehavior.PhoneID) == null)
                                                {
                                                    _behaviorsRepository.Add(newBehavior);
                                                }
@@ -122,9 +122,9 @@ namespace ChatBotV1.Utilities
                                                    case IntentionType.RequestInformation:
                                                        var oldStatus = item.statusDescription;
 
-                                                       Parallel.ForEach(await _checkShipmentsHistoryModelRepository.GetAllAsync(), OneAtATime, async historyItem =>
+                                                       await Parallel.ForEachAsync(await _checkShipmentsHistoryModelRepository.GetAllAsync(), OneAtATime, async (historyItem, _) =>
                                                        {
-                                                           Parallel.ForEach(historyItem.References, OneAtATime, async reference =>
+                                                           await Parallel.ForEachAsync(historyItem.References, OneAtATime, async (reference, _) =>
                                                            {
                                                                if (reference.statusDescription != oldStatus)
                                                                {
@@ -143,7 +143,7 @@ namespace ChatBotV1.Utilities
                                                        };
                                                        var value2 = await ChatBotV1.Services.MessageSenderService.GenerateApiToken();
 
-                                                       ChatBotV1.Services.MessageSenderService.SendMessageToWhatsapp(model2, value2);
+                                                       await ChatBotV1.Services.MessageSenderService.SendMessageToWhatsapp(model2, value2);
 
                                                        break;
                                                    case IntentionType.ConfirmInformation:
@@ -172,7 +172,7 @@ namespace ChatBotV1.Utilities
                                    return response;
                                }
 
-                               await ProcessMessage(message, request);
+                               return response;
                            }
                            catch
                            {
@@ -189,7 +189,7 @@ namespace ChatBotV1.Utilities
                                Tone = BingChatTone.Creative
                            };
                            var client = new BingChatClient(options);
-                           var replyText = client.AskAsync(message).Result;
+                           var replyText = await client.AskAsync(message);
                            return replyText;
                        case DataSource.SystemAndClientProvider:
                            break;

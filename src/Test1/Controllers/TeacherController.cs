@@ -97,6 +97,10 @@ public class TeacherController : Controller
     public ActionResult DeleteQuestion(int id)
     {
         var question = _smallQuestionsRepositiory.GetById(id);
+        if (question == null)
+        {
+            return NotFound();
+        }
         _smallQuestionsRepositiory.Delete(question);
 
         return Ok();
