@@ -45,10 +45,10 @@ namespace ChatBotV1.Utilities
              var response = "";
              var words = message.Split(' ');
 
-             foreach (var sp in words)
+             foreach (var word in words)
              {
                  var keyword = (await _keywordsRepository.GetAllAsync())
-                     .FirstOrDefault(e=>e.Keyword == sp);
+                     .FirstOrDefault(e=>e.Keyword == word);
            
                   if (keyword == null)
                   {
@@ -69,7 +69,7 @@ namespace ChatBotV1.Utilities
                        case DataSource.SystemOnly:
                            try
                            {
-                               var references = await ChatBotV1.Services.MessageSenderService.CheckShipmentsForUser(request, new ChatBotV1.Services.MessageSenderService.ReferenceItemtParameters(){ValuesList = new[] {keyword.Keyword}});
+                               var references = await MessageSenderService.CheckShipmentsForUser(request, new MessageSenderService.ReferenceItemtParameters(){ValuesList = new[] {keyword.Keyword}});
 
                                if (references != null)
                                {
@@ -128,7 +128,7 @@ namespace ChatBotV1.Utilities
                                                            {
                                                                if (reference.statusDescription != oldStatus)
                                                                {
-                                                                   foreach (var phrase in (await _chatbotPhrasesRepository.GetAllAsync()).Where(e=>e.DeconstructedFrase.Contains(sp)))
+                                                                   foreach (var phrase in (await _chatbotPhrasesRepository.GetAllAsync()).Where(e=>e.DeconstructedFrase.Contains(word)))
                                                                    {
                                                                        response = response + " " + phrase.FraseText;
                                                                    }
@@ -136,14 +136,14 @@ namespace ChatBotV1.Utilities
                                                            });
                                                        });
 
-                                                       var model2 = new ChatBotV1.Services.MessageSenderService.RequestWhatsappModel()
+                                                       var whatsappRequest = new MessageSenderService.RequestWhatsappModel()
                                                        {
-                                                           Number = $"{request.PhoneNumber ?? request.GroupID.ToString()}",
-                                                           Message = $"{response}"
+                                                           Number = request.PhoneNumber ?? request.GroupID.ToString(),
+                                                           Message = response
                                                        };
-                                                       var value2 = await ChatBotV1.Services.MessageSenderService.GenerateApiToken();
+                                                       var token = await MessageSenderService.GenerateApiToken();
 
-                                                       await ChatBotV1.Services.MessageSenderService.SendMessageToWhatsapp(model2, value2);
+                                                       await MessageSenderService.SendMessageToWhatsapp(whatsappRequest, token);
 
                                                        break;
                                                    case IntentionType.ConfirmInformation:
@@ -178,7 +178,6 @@ namespace ChatBotV1.Utilities
                            {
                                return "whatsapp api not working";
                            }
-                           break;   
                        case DataSource.Google:
                            var searchUrl = "https://www.google.com/search?q=" + HttpUtility.UrlEncode(message);
                            Process.Start(new ProcessStartInfo(searchUrl) { UseShellExecute = true });
@@ -189,8 +188,7 @@ namespace ChatBotV1.Utilities
                                Tone = BingChatTone.Creative
                            };
                            var client = new BingChatClient(options);
-                           var replyText = await client.AskAsync(message);
-                           return replyText;
+                           return await client.AskAsync(message);
                        case DataSource.SystemAndClientProvider:
                            break;
                        default:
