@@ -65,43 +65,39 @@ namespace ChatBotV1.Services
         {
             var token = await GenerateApiToken();
 
-            var whatsappNumber = new RequestWhatsappModel
+            var whatsappRequest = new RequestWhatsappModel
             {
                 Message = request.Message,
             };
 
-            whatsappNumber.Number = request.PhoneNumber ?? request.GroupID.ToString();
+            whatsappRequest.Number = request.PhoneNumber ?? request.GroupID.ToString();
 
-            var response = await SendMessageToWhatsapp(whatsappNumber, token);
+            var response = await SendMessageToWhatsapp(whatsappRequest, token);
 
             return response.IsSuccessStatusCode;
         }
 
         public static async Task<string> GenerateApiToken()
         {
-
-
-            var client = new HttpClient();
-
             // Create the request to retrieve a token
-            var RetrieveToken = new RequestApiTokenModel
+            var tokenRequest = new RequestApiTokenModel
             {
                 User = @"<api-user>",
                 Password = @"<api-password>",
                 Entity = 2
             };
 
-            using (var client1 = new HttpClient())
+            using (var client = new HttpClient())
             {
                 string token = "";
                 try
                 {
                     // Set up the client to send a POST request to the API endpoint
-                    client1.BaseAddress = new Uri(apiUrl);
-                    client1.DefaultRequestHeaders.Add("Accept", "application/json");
-                    var requestBody = JsonConvert.SerializeObject(RetrieveToken);
+                    client.BaseAddress = new Uri(apiUrl);
+                    client.DefaultRequestHeaders.Add("Accept", "application/json");
+                    var requestBody = JsonConvert.SerializeObject(tokenRequest);
                     var content = new StringContent(requestBody, Encoding.UTF8, "application/json");
-                    var response = await client1.PostAsync("api/GenerateToken", content);
+                    var response = await client.PostAsync("api/GenerateToken", content);
 
                     // Check the response status code
                     if (response.IsSuccessStatusCode)
@@ -132,11 +128,6 @@ namespace ChatBotV1.Services
         public static async Task<HttpResponseMessage> SendMessageToWhatsapp(RequestWhatsappModel request, string token)
         {
             var idEntity = 2;
-            var whatsappNumber = new RequestWhatsappModel
-            {
-                Number = request.Number,
-                Message = request.Message
-            };
 
             Console.WriteLine("Request: " + request.ToJson());
 
@@ -144,7 +135,7 @@ namespace ChatBotV1.Services
 
             client.BaseAddress = new Uri(apiUrl);
             client.DefaultRequestHeaders.Add("Accept", "application/json");
-            var requestBody = JsonConvert.SerializeObject(whatsappNumber);
+            var requestBody = JsonConvert.SerializeObject(request);
             var content = new StringContent(requestBody, Encoding.UTF8, "application/json");
 
             var response = await client.PostAsync($"/api/Whatsapp/EnviarMensaje?tokenKey={token}&IdEntity={idEntity}", content);
@@ -176,12 +167,12 @@ namespace ChatBotV1.Services
                 return new HttpResponseMessage();
             }
 
-            var whatsappNumber = new RequestWhatsappModel
+            var whatsappRequest = new RequestWhatsappModel
             {
                 Number = number
             };
 
-            whatsappNumber.Message =
+            whatsappRequest.Message =
                 $@"
 ({request.Number})
  {chatRequest.Username}
@@ -196,7 +187,7 @@ Wants to connect " + baseUrl + @"Teacher/AuthorizationRequest/" + request.Number
 
             client.BaseAddress = new Uri(apiUrl);
             client.DefaultRequestHeaders.Add("Accept", "application/json");
-            var requestBody = JsonConvert.SerializeObject(whatsappNumber);
+            var requestBody = JsonConvert.SerializeObject(whatsappRequest);
             var content = new StringContent(requestBody, Encoding.UTF8, "application/json");
 
             var response = await client.PostAsync($"/api/Whatsapp/EnviarMensaje?tokenKey={token}&IdEntity={idEntity}", content);
