@@ -59,13 +59,13 @@ public class TeachersReportsController : ControllerBase
     [HttpDelete("{id}")]
     public IActionResult DeleteTeachersReport(int id)
     {
-        var user4Login = _teacherReportsRepository.GetById(id);
-        if (user4Login == null)
+        var report = _teacherReportsRepository.GetById(id);
+        if (report == null)
         {
             return NotFound();
         }
 
-        _teacherReportsRepository.Delete(user4Login);
+        _teacherReportsRepository.Delete(report);
         return Ok();
     }
 }

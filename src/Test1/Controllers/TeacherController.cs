@@ -122,11 +122,10 @@ public class TeacherController : Controller
     public async Task<ActionResult> AuthorizationRequest([FromBody] PhoneModel phoneModel)
     {
         var query = await _phoneModelsRepository.GetAllAsync();
-        var list=query.Any(e => e == phoneModel);
+        var exists=query.Any(e => e == phoneModel);
         
-        if (!list)
+        if (!exists)
         {
-            phoneModel.Identification = phoneModel.Identification;
             _phoneModelsRepository.Add(phoneModel);
         }
 
