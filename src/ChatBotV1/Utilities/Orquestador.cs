@@ -168,8 +168,6 @@ namespace ChatBotV1.Utilities
                                            }); 
                                        }); 
                                    }
-
-                                   return response;
                                }
 
                                return response;
